@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+using DocumentBrowse;
+using FileTransferManager;
+
+namespace DocumentBrowse
+{
+    /// <summary>
+    /// 文档API类，要使用附块，附文档功能，必须增加下面的文档派生类。
+    /// 并且加载对应的文档控件，
+    /// 文档功能派发函数
+    /// </summary>
+    abstract public class DocumentBase : Panel
+    {
+        protected string filePath;
+        abstract public bool saveFile(string fileName);  //save file
+        abstract public void setReadOnly(bool readOnly);
+        abstract public void loadFile();
+        abstract public void clearFile();   //close file
+
+        public string FilePath
+        {
+            get { return this.filePath; }
+            set { filePath = value; }
+        }
+
+        /// <summary>
+        /// 设置显示的容器
+        /// </summary>
+        public void setContainer(Control control)
+        {
+            this.Parent = control;
+            this.BringToFront();
+            this.Dock = DockStyle.Fill;
+        }
+    }
+}
