@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using DocumentBrowse;
-using FileTransferManager;
 
 namespace DocumentBrowse
 {
@@ -31,6 +30,21 @@ namespace DocumentBrowse
             this.Parent = control;
             this.BringToFront();
             this.Dock = DockStyle.Fill;
+        }
+
+        /// <summary>
+        /// 文档功能派发函数：图片文件用ImageDoc显示，其他文件用webBrowseDoc显示
+        /// </summary>
+        public static DocumentBase createDocument(string fileName)
+        {
+            switch (System.IO.Path.GetExtension(fileName).ToLowerInvariant())
+            {
+                case ".bmp": case ".jpg": case ".jpeg": case ".gif":
+                case ".png": case ".tif": case ".tiff":
+                    return new ImageDoc(fileName);
+                default:
+                    return new webBrowseDoc(fileName);
+            }
         }
     }
 }
