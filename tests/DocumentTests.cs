@@ -38,6 +38,22 @@ namespace DocumentBrowse.Tests
         }
 
         [Fact]
+        public void bothKindsSaveACopyOnlyOnce()
+        {
+            foreach (string name in new[] { "scan.png", "page.html" })
+            {
+                string file = tempFile(name);
+                File.WriteAllText(file, name);
+                string copy = tempFile(name);
+
+                DocumentBase doc = DocumentBase.createDocument(file);
+                Assert.True(doc.saveFile(copy));
+                Assert.Equal(name, File.ReadAllText(copy));
+                Assert.False(doc.saveFile(copy));
+            }
+        }
+
+        [Fact]
         public void officeFileSetsRegistryAndClearDetaches()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", tempFile("registry"));

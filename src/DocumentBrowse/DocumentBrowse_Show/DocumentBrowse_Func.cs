@@ -18,6 +18,7 @@ namespace DocumentBrowse
         {
             try
             {
+                System.IO.File.Copy(filePath, fileName);
             }
             catch
             {
