@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Windows.Forms;
 
@@ -95,9 +94,8 @@ namespace DocumentBrowse
 
                
             }
-            catch (Exception vE)
+            catch
             {
-                string vEM = vE.Message;
             }
         }
         
